@@ -42,10 +42,10 @@ namespace UnityEngine
         // Calls the method on each component that has it, as the engine calls Start and Update.
         public void SendMessage(string methodName)
         {
-            foreach (MonoBehaviour component in components.ToArray())
+            foreach (MonoBehaviour component in components)
             {
                 MethodInfo method = component.GetType().GetMethod(methodName,
-                    BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, System.Type.EmptyTypes, null);
+                    BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
                 if (method != null) method.Invoke(component, null);
             }
         }
