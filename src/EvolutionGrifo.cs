@@ -134,8 +134,8 @@ public class GenerationGrifo
         //Se calcula la suma total del ranking de los individuos:
         int totalRanking = ParametrosGrifo.individualsNumber*(ParametrosGrifo.individualsNumber+1)/2;
 
-        //Se selecciona un numero aleatorio de 0 a la suma total del ranking como valor "ideal":
-        int ideal = (int)UnityEngine.Random.Range(0f, (float)totalRanking);
+        //Se selecciona un numero aleatorio de 1 a la suma total del ranking como valor "ideal":
+        int ideal = UnityEngine.Random.Range(1, totalRanking + 1);
         //Se inicializan variables que usaremos para calcular el individuo resultado de la selección:
         int actualGrifo = 0;
         // Index 0 gets the weight individualsNumber and the last index gets 1. With 10 individuals
@@ -145,8 +145,8 @@ public class GenerationGrifo
 
 
         // Example with 10 individuals: for ideal 15, the first pass gives a sum of 10, and the
-        // second moves to index 1 with a sum of 19, so index 1 is returned. An ideal of 0 returns
-        // index 0.
+        // second moves to index 1 with a sum of 19, so index 1 is returned. An ideal of 1 to 10
+        // returns index 0, and only 55 returns the last index.
         while(sumDeRankings < ideal)
         {
             // The index is not advanced on the first pass, so the first weight belongs to index 0.

@@ -75,6 +75,12 @@ namespace UnityEngine
         {
             return min + (max - min) * value;
         }
+
+        // An int from min up to max, max left out.
+        public static int Range(int min, int max)
+        {
+            return source.Next(min, max);
+        }
     }
 
     public static class Mathf

@@ -142,6 +142,16 @@ public class GrifoTests
                     parent.GetGenoma().GetCalor() == grifo.GetGenoma().GetCalor()
                     && parent.GetGenoma().GetPresion() == grifo.GetGenoma().GetPresion());
             }
+
+            // Rank selection gives the last index a weight of 1 in 55, so over 1000 draws it is picked.
+            GenomaGrifo worst = previous.GetIndividuo(ParametrosGrifo.individualsNumber - 1).GetGenoma();
+            bool worstPicked = false;
+            for (int i = 0; i < 100 && !worstPicked; i++)
+            {
+                worstPicked = System.Array.Exists(new GenerationGrifo(previous).GetPopulation(), grifo =>
+                    grifo.GetGenoma().GetCalor() == worst.GetCalor() && grifo.GetGenoma().GetPresion() == worst.GetPresion());
+            }
+            Assert.True(worstPicked);
         }
         finally
         {
