@@ -31,8 +31,7 @@ public class EvolutionGrifo : MonoBehaviour
         generationNumber++;
         // The new generation is bred from the current one before the reference is replaced,
         // because the constructor selects parents from the old population.
-        GenerationGrifo newGeneration = new GenerationGrifo(generation);
-        generation = newGeneration;
+        generation = new GenerationGrifo(generation);
         //El mejor grifo es actualizado si en la nueva generación los resultados son mejores:
         if(generation.GetBestGrifo().GetFitness() > bestGrifo.GetFitness())
         {
@@ -81,12 +80,10 @@ public class GenerationGrifo
     //Contructor por defecto:
     public GenerationGrifo()
     {
-        Grifo newGrifo;
         for(int i=0; i<ParametrosGrifo.individualsNumber; i++)
         {
-            newGrifo = new Grifo();
             // Each random individual is inserted in sorted position, not simply appended.
-            AddByFitness(newGrifo);
+            AddByFitness(new Grifo());
             currentPop++;
         }
     }
